@@ -4,6 +4,7 @@ using Torlatix.Connectors.Dms.Infrastructure.Extensions;
 using Torlatix.Connectors.Dms.Models;
 using Torlatix.Extensions;
 using Torlatix.Connectors.UiPath.Infrastructure;
+using Torlatix.Connectors.UiPath.Models;
 using Torlatix.Connectors.UiPath.Orchestrator.Endpoints;
 using Torlatix.Connectors.UiPath.Orchestrator.Infrastructure;
 using Torlatix.Connectors.UiPath.Orchestrator.Models;

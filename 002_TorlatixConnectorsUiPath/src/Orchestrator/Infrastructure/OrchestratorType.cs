@@ -6,6 +6,9 @@ namespace Torlatix.Connectors.UiPath.Orchestrator.Infrastructure {
         /// </summary>
         Error = -1,
         Enterprise = 0,
-        Community = 1
+        Community = 1,
+        Cloud = 2,
+        Server = 3,
+        Automation360 = 4
     }
 }

@@ -1,0 +1,8 @@
+namespace Torlatix.Connectors.UiPath.Orchestrator.Models
+{
+	internal class OrganizationUnit
+	{
+		public int Id { get; set; }
+		public string DisplayName { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Torlatix.Connectors.Dms.Models
+{
+    public class FileContent
+    {
+        public byte[] Data { get; set; }
+    }
+}
