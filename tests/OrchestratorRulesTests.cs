@@ -32,9 +32,11 @@ namespace Torlatix.Connectors.Tests
 
             var options = UiPathCustomOptionsConverter.FromRawDictionary(new Dictionary<string, object>
             {
-                ["AccountLogicalName"] = "acme", ["OrganizationUnitName"] = "Finance", ["Reference"] = 42
+                ["AccountLogicalName"] = "acme", ["OrganizationUnitName"] = "Finance", ["Reference"] = 42, ["SaveFilesToQueue"] = false
             });
-            Assert.Equal(("acme", "Finance", "42"), (options.AccountName, options.OrganizationUnitName, options.ReferenceValue));
+            Assert.Equal(("acme", "Finance", "42", false),
+                (options.AccountName, options.OrganizationUnitName, options.ReferenceValue, options.SaveFilesToQueue));
+            Assert.True(UiPathCustomOptionsConverter.FromRawDictionary(new Dictionary<string, object>()).SaveFilesToQueue);
         }
 
         [Theory]

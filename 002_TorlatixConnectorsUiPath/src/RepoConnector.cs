@@ -124,7 +124,7 @@ namespace Torlatix.Connectors.UiPath
                             DocumentDefinition = job.DocumentDefinition,
                             BatchRegistrationParameters = job.BatchProperties?.Select(p => new KeyValuePair<string, string>(p.Name, p.Value)).Serialize(),
                             Fields = job.Fields?.Flatten().Select(f => new KeyValuePair<string, object>(f.Name, f.ValuesAsObject)).Serialize(),
-                            Files = assembleFiles(job)?.Serialize()
+                            Files = options.SaveFilesToQueue ? assembleFiles(job)?.Serialize() : null
                         }
                     }
                 };
@@ -135,15 +135,13 @@ namespace Torlatix.Connectors.UiPath
                     response.Key,
                     response.Reference != null ? string.Format(Resources.QueueItemWithReference, response.Reference) : "",
                     queue.Name);
+
+                return new File { Id = response.Key, Name = job.Name };
             }
             catch (Exception e)
             {
                 throw new DmsConnectorException(Resources.CreataionFailed, e);
             }
-
-            // The returned File carries nothing from the created queue item. Only the log records
-            // its key.
-            return new File();
         }
 
         private IEnumerable<KeyValuePair<string, byte[]>> assembleFiles(DocumentCreationJob job)

@@ -35,12 +35,20 @@ namespace Torlatix.Connectors.UiPath.Infrastructure
 
 			string reference = rawDictionary.GetStringValue(ConnectorConsts.OptionNames.Reference);
 
+			// Files are saved to the queue unless the option holds false.
+			bool saveFilesToQueue;
+			if (!rawDictionary.TryGetCastedValue(ConnectorConsts.OptionNames.SaveFilesToQueue, out saveFilesToQueue))
+			{
+				saveFilesToQueue = true;
+			}
+
 			return new UiPathCustomOptions
 			{
 				AuthenticationType = authenticationType,
 				AccountName = accountName,
 				OrganizationUnitName = organizationUnitName,
-				ReferenceValue = reference
+				ReferenceValue = reference,
+				SaveFilesToQueue = saveFilesToQueue
 			};
 		}
 	}

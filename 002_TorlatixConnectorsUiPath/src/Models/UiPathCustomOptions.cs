@@ -11,5 +11,6 @@ namespace Torlatix.Connectors.UiPath.Models
 		public string AccountName { get; set; }
 		public string OrganizationUnitName { get; set; }
 		public string ReferenceValue { get; set; }
+		public bool SaveFilesToQueue { get; set; } = true;
 	}
 }

@@ -1,3 +1,4 @@
+using Torlatix.Connectors.UiPath.Orchestrator.Exceptions;
 using Torlatix.Connectors.UiPath.Orchestrator.Infrastructure;
 using Torlatix.Connectors.UiPath.Orchestrator.Models;
 using Torlatix.Connectors.UiPath.Properties;
@@ -27,13 +28,12 @@ namespace Torlatix.Connectors.UiPath.Orchestrator.Endpoints
 			try
 			{
 				// First throws InvalidOperationException when no full path matches, ignoring case.
-				// HttpFailureException derives from InvalidOperationException, so failed requests
-				// are wrapped here too.
+				// A failed request passes as it is, so the caller can tell a missing route (404).
 				return (await GetFoldersAsync().ConfigureAwait(false))
 						.First(folder => string.Equals(folder.FullyQualifiedName, path, StringComparison.OrdinalIgnoreCase));
 
 			}
-			catch (InvalidOperationException e)
+			catch (InvalidOperationException e) when (!(e is HttpFailureException))
 			{
 				throw new InvalidOperationException(string.Format(Resources.InvalidFolder, path), e);
 			}
