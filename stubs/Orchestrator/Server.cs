@@ -1,6 +1,7 @@
 // Stand-in for the UiPath Orchestrator server: tenants with users, bearer tokens it issued, queue
 // definitions, folders, organization units, and the queue items it stores and prints.
 using System.Collections.Concurrent;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -149,7 +150,7 @@ public class Server
         }
 
         Console.WriteLine($"Queue item stored in tenant '{tenant.Name}':");
-        Console.WriteLine(JsonSerializer.Serialize(item, new JsonSerializerOptions(Json) { WriteIndented = true }));
+        Console.WriteLine(JsonSerializer.Serialize(item, new JsonSerializerOptions(Json) { WriteIndented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
         return Results.Json(new { key = item.Key, reference = item.Reference });
     }
 
