@@ -43,6 +43,7 @@ namespace Torlatix.Connectors.Tests
         [InlineData(HttpStatusCode.NotFound, "{\"message\":\"Queue missing\",\"errorCode\":1002}", "Queue missing Error code: 1002. HTTP status code: 404")]
         [InlineData(HttpStatusCode.Forbidden, "{\"success\":false,\"error\":{\"code\":7,\"message\":\"Login failed!\",\"details\":\"Bad password.\"}}", "Login failed! Bad password. Error code: 7.")]
         [InlineData(HttpStatusCode.BadGateway, "<html/>", "Http request failed. HTTP status code: 502")]
+        [InlineData(HttpStatusCode.Forbidden, "<html/>", "Http request failed. HTTP status code: 403")]
         public void AFailedAnswerRaisesTheServersMessage(HttpStatusCode status, string body, string expected)
         {
             var response = new HttpResponseMessage(status) { Content = new StringContent(body) };

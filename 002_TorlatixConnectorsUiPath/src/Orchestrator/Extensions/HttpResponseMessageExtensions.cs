@@ -41,7 +41,8 @@ namespace Torlatix.Connectors.UiPath.Orchestrator.Extensions
 
 			// If the forbidden code is returned from authentication API, pats error description and throw an exception.
 			if (source.StatusCode == HttpStatusCode.Forbidden
-			    && content?.Deserialize<AuthenticationResponse>()?.Error is AuthenticationError authError)
+			    && content != null && content.IsJson()
+			    && content.Deserialize<AuthenticationResponse>()?.Error is AuthenticationError authError)
 			{
 				throw new HttpFailureException(
 					source.StatusCode,
