@@ -32,7 +32,7 @@ namespace Torlatix.Connectors.UiPath.Orchestrator.Extensions
 				? null
 				: await message.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 
-			HttpResponseMessage response;
+			HttpResponseMessage response = null;
 			do
 			{
 				if (attempts > 0)
@@ -40,6 +40,9 @@ namespace Torlatix.Connectors.UiPath.Orchestrator.Extensions
 					await Task
 						.Delay(Consts.EndpointSendRetryTimeout)
 						.ConfigureAwait(false);
+
+					// The 429 answer is replaced, so it is released first.
+					response.Dispose();
 
 					// Each retry sends a fresh copy built from the last request and the saved
 					// body.
