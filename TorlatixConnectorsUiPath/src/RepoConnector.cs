@@ -140,7 +140,7 @@ namespace Torlatix.Connectors.UiPath
             }
             catch (Exception e)
             {
-                throw new DmsConnectorException(Resources.CreataionFailed, e);
+                throw new DmsConnectorException(Resources.CreationFailed, e);
             }
         }
 
