@@ -41,8 +41,7 @@ namespace Torlatix.Connectors.Dms.ComFacade
             {
                 // Array covariance lets the FieldPair array be returned as IFieldPair without
                 // copying.
-                IFieldPair[] pairs = FieldPairs;
-                return pairs;
+                return FieldPairs;
             }
             // Each incoming pair is copied into a new FieldPair; a null array throws.
             set { FieldPairs = value.Select(p => new FieldPair(p)).ToArray(); }

@@ -15,7 +15,7 @@ namespace Torlatix.Connectors.UiPath.Orchestrator.Extensions
 			var baseUriBuilder = new UriBuilder(originalUri);
 
 			if (!originalUri.ToString().EndsWith("/")
-				&& !relativePath.ToString().StartsWith("/"))
+				&& !relativePath.StartsWith("/"))
 			{
 				relativePath = "/" + relativePath;
 			}
